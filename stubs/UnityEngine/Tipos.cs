@@ -208,17 +208,11 @@ namespace UnityEngine
             {
                 if (caja.isTrigger)
                     continue;
+                Vector3 min = caja.Minimo, max = caja.Maximo;
                 float entrada = float.NegativeInfinity, salida = float.PositiveInfinity;
-                float[] o = { origin.x, origin.y, origin.z }, d = { direction.x, direction.y, direction.z };
-                float[] min = { caja.Minimo.x, caja.Minimo.y, caja.Minimo.z }, max = { caja.Maximo.x, caja.Maximo.y, caja.Maximo.z };
-                for (int i = 0; i < 3; i++)
-                {
-                    float t1 = (min[i] - o[i]) / d[i], t2 = (max[i] - o[i]) / d[i];
-                    if (float.IsNaN(t1) || float.IsNaN(t2))
-                        t1 = t2 = float.NegativeInfinity;
-                    entrada = Math.Max(entrada, Math.Min(t1, t2));
-                    salida = Math.Min(salida, Math.Max(t1, t2));
-                }
+                Tramo(origin.x, direction.x, min.x, max.x, ref entrada, ref salida);
+                Tramo(origin.y, direction.y, min.y, max.y, ref entrada, ref salida);
+                Tramo(origin.z, direction.z, min.z, max.z, ref entrada, ref salida);
                 if (entrada > 0 && entrada <= salida && entrada <= cerca)
                 {
                     cerca = entrada;
@@ -226,6 +220,16 @@ namespace UnityEngine
                 }
             }
             return hitInfo.collider != null;
+        }
+
+        // Narrows the stretch of the ray that lies between min and max along one axis.
+        static void Tramo(float origen, float direccion, float min, float max, ref float entrada, ref float salida)
+        {
+            float t1 = (min - origen) / direccion, t2 = (max - origen) / direccion;
+            if (float.IsNaN(t1) || float.IsNaN(t2))
+                t1 = t2 = float.NegativeInfinity;
+            entrada = Math.Max(entrada, Math.Min(t1, t2));
+            salida = Math.Min(salida, Math.Max(t1, t2));
         }
     }
 }
