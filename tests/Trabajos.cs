@@ -106,6 +106,10 @@ public class Trabajos
         partida.DarEnergia();
         partida.Desbloquear("COMPO COD SALTO");
         partida.Saltar(true);
+        partida.Esperar(60 - player.sueno);
+        float arriba = player.Arriba.GetComponent<RectTransform>().localPosition.y;
+        Assert.InRange(arriba, 270, 540);
+        Assert.Equal(-arriba, player.Abajo.GetComponent<RectTransform>().localPosition.y);
         float reloj = control.CronoTotal, falta = 101 - player.sueno;
         partida.Esperar(falta);
         Assert.Equal(reloj + falta + 75, control.CronoTotal, 0.1);
@@ -279,7 +283,7 @@ public class Trabajos
         partida.Desbloquear("COMPO COD PIS");
         partida.Pulsar("VALVULA 2");
         float lleno = liquido.Crono;
-        Assert.True(lleno > 120);
+        Assert.Equal(120, lleno);
         Assert.True(control.estados[2]);
         foreach (string valvula in new[] { "VALVULA 1", "VALVULA 2", "VALVULA 2", "VALVULA 3" })
             partida.Pulsar(valvula);
@@ -307,6 +311,18 @@ public class Trabajos
         Assert.Equal(5, consola.LucesVerdes.Count(luz => luz.activeSelf));
 
         partida.EsperarHasta(35.5f);
+        Assert.All(consola.LucesVerdes, luz => Assert.False(luz.activeSelf));
+        Assert.True(consola.bombilla.activeSelf);
+        Assert.True(control.estados[3]);
+
+        // A nap that switches off the last lights is a failure too (once the first code has run out).
+        partida.Esperar(1);
+        partida.Desbloquear("COMPO COD JUEGO");
+        partida.Pulsar("JUEGO 2");
+        partida.Pulsar("JUEGO 3");
+        Assert.False(control.estados[3]);
+        consola.cabezadita();
+        partida.Esperar(1);
         Assert.All(consola.LucesVerdes, luz => Assert.False(luz.activeSelf));
         Assert.True(consola.bombilla.activeSelf);
         Assert.True(control.estados[3]);

@@ -47,8 +47,8 @@ public class Player : MonoBehaviour
         if (sueno > 50)
         {
             float abriendo = ((100 - sueno) / 100) + 0.5f;
-            Arriba.GetComponent<RectTransform>().localPosition = new Vector3(0, -Arriba.GetComponent<RectTransform>().rect.height * abriendo, 0);
-            Abajo.GetComponent<RectTransform>().localPosition = new Vector3(0, Abajo.GetComponent<RectTransform>().rect.height * abriendo, 0);
+            Arriba.GetComponent<RectTransform>().localPosition = new Vector3(0, Arriba.GetComponent<RectTransform>().rect.height * abriendo, 0);
+            Abajo.GetComponent<RectTransform>().localPosition = new Vector3(0, -Abajo.GetComponent<RectTransform>().rect.height * abriendo, 0);
         }
 
         if (sueno >= 100)

@@ -85,5 +85,10 @@ public class ConsolaJuegos : MonoBehaviour
             }
         }
         Comprobar();
+        if (todas)
+        {
+            bombilla.SetActive(true);
+            GameObject.Find("EsceneControl").GetComponent<EsceneControl>().ModificarEstados(3, true);
+        }
     }
 }

@@ -30,6 +30,10 @@ public class Liquido : MonoBehaviour
         {
             Bombilla.SetActive(false);
         }
+        else
+        {
+            Crono = 120;
+        }
 
         Pis.transform.localScale = new Vector3(100, 100, Crono/1.2f);
     }
