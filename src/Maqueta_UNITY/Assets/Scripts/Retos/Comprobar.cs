@@ -50,7 +50,7 @@ public class Comprobar : MonoBehaviour
 
             if (correcto)
             {
-                Enceder();
+                Encender();
                 cronoActivo = 30f;
                 Codificador.GetComponent<Solicitar>().crono = 0.1f;
                 emisor.clip = ok;
@@ -67,7 +67,7 @@ public class Comprobar : MonoBehaviour
         }
     }
 
-    private void Enceder()
+    private void Encender()
     {
         for (int i = 0; i < 9; i++)
         {

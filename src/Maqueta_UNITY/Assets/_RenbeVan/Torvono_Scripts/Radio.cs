@@ -2,11 +2,11 @@ using UnityEngine;
 
 public class Radio : MonoBehaviour
 {
-    AudioSource raidio;
+    AudioSource radio;
     // Start is called before the first frame update
     void Start()
     {
-        raidio = GetComponent<AudioSource>();
+        radio = GetComponent<AudioSource>();
     }
 
     // Update is called once per frame
@@ -14,14 +14,14 @@ public class Radio : MonoBehaviour
     {
         if (GetComponent<Pulsador>().pulsado)
         {
-            if (raidio.volume == 0)
+            if (radio.volume == 0)
             {
-                raidio.volume = 0.5f;
+                radio.volume = 0.5f;
                 GameObject.Find("Player").GetComponent<Player>().radio = true;
             }
             else
             {
-                raidio.volume = 0;
+                radio.volume = 0;
                 GameObject.Find("Player").GetComponent<Player>().radio = false;
             }
 
