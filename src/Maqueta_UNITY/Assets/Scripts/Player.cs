@@ -5,7 +5,7 @@ public class Player : MonoBehaviour
 {
     GameObject Camara;
     public float VelMov;
-    float Min = 80f, Max = -80f;
+    float Max = 80f, Min = -80f;
     public int VelRot;
     float CameraXRot = 0; 
     public float sueno;
@@ -120,7 +120,7 @@ public class Player : MonoBehaviour
         if (Input.GetAxis("Mouse Y") != 0)
         {
             CameraXRot += Input.GetAxis("Mouse Y") * VelRot * Time.deltaTime;
-            CameraXRot = Mathf.Clamp(CameraXRot, Max, Min);
+            CameraXRot = Mathf.Clamp(CameraXRot, Min, Max);
             Camara.transform.localEulerAngles = new Vector3(-CameraXRot, 0, 0);
         }
     }
