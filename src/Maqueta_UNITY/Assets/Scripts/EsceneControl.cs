@@ -39,7 +39,7 @@ public class EsceneControl : MonoBehaviour
                 GameObject.Find("Estatus").GetComponent<AudioSource>().clip = FinalBueno;
                 GameObject.Find("Estatus").GetComponent<AudioSource>().Play();
                 FADE = true;
-                StartCoroutine(WaitAndPrint2(5));
+                StartCoroutine(CargarFinGato(5));
             }
         }
 
@@ -88,16 +88,16 @@ public class EsceneControl : MonoBehaviour
     {
         GameObject.Find("Estatus").GetComponent<AudioSource>().Play();
         FADE = true;
-        StartCoroutine(WaitAndPrint(5));
+        StartCoroutine(CargarFin1(5));
     }
 
-    IEnumerator WaitAndPrint(float espera)
+    IEnumerator CargarFin1(float espera)
     {
         yield return new WaitForSeconds(espera);
         SceneManager.LoadScene("Fin1");
     }
 
-    IEnumerator WaitAndPrint2(float espera)
+    IEnumerator CargarFinGato(float espera)
     {
         yield return new WaitForSeconds(espera);
         SceneManager.LoadScene("FinGato");

@@ -39,7 +39,7 @@ public class MenuBotones : MonoBehaviour
     public void Jugar()
     {
         FADE = true;
-        StartCoroutine(WaitAndPrint(5));
+        StartCoroutine(CargarSampleScene(5));
     }
 
     public void Controles()
@@ -65,7 +65,7 @@ public class MenuBotones : MonoBehaviour
         }
     }
 
-    IEnumerator WaitAndPrint(float espera)
+    IEnumerator CargarSampleScene(float espera)
     {
         yield return new WaitForSeconds(espera);
         SceneManager.LoadScene("SampleScene");
