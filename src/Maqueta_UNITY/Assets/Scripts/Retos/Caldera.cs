@@ -11,7 +11,7 @@ public class Caldera : MonoBehaviour
     void Start()
     {
         cambiarSentido();
-        CronoCambio = (int)Random.Range(90, 120);
+        CronoCambio = Random.Range(90, 120);
         Bombilla[0].SetActive(false);
         Bombilla[1].SetActive(false);
     }
@@ -24,7 +24,7 @@ public class Caldera : MonoBehaviour
         if (CronoCambio <= 0)
         {
             cambiarSentido();
-            CronoCambio = (int)Random.Range(90, 120);
+            CronoCambio = Random.Range(90, 120);
         }
 
         if (frioCalor == 0)
