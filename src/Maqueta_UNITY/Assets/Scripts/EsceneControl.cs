@@ -45,16 +45,16 @@ public class EsceneControl : MonoBehaviour
 
         if(!FADE)
         {
-            Color FADE = FADEImage.color;
-            FADE.a = Mathf.Lerp(FADE.a, 0, Time.deltaTime / 2);
-            FADEImage.color = FADE; 
+            Color color = FADEImage.color;
+            color.a = Mathf.Lerp(color.a, 0, Time.deltaTime / 2);
+            FADEImage.color = color; 
         }
 
         if (FADE)
         {
-            Color FADE = FADEImage.color;
-            FADE.a = Mathf.Lerp(FADE.a, 1, Time.deltaTime);
-            FADEImage.color = FADE;
+            Color color = FADEImage.color;
+            color.a = Mathf.Lerp(color.a, 1, Time.deltaTime);
+            FADEImage.color = color;
         }
         if (Input.GetButtonUp("Cancel"))
         {

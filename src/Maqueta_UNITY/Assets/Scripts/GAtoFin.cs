@@ -24,23 +24,23 @@ public class GAtoFin : MonoBehaviour
 
         if (!FADE)
         {
-            Color FADE = FADEImage.color;
-            FADE.a = Mathf.Lerp(FADE.a, 0, Time.deltaTime / 4);
-            FADEImage.color = FADE;
+            Color color = FADEImage.color;
+            color.a = Mathf.Lerp(color.a, 0, Time.deltaTime / 4);
+            FADEImage.color = color;
         }
 
         if (FADE)
         {
-            Color FADE = FADEImage.color;
-            FADE.a = Mathf.Lerp(FADE.a, 1, Time.deltaTime);
-            FADEImage.color = FADE;
+            Color color = FADEImage.color;
+            color.a = Mathf.Lerp(color.a, 1, Time.deltaTime);
+            FADEImage.color = color;
         }
 
         if(crono>13)
         {
-            Color FADE = Congrat.color;
-            FADE.a = Mathf.Lerp(FADE.a, 1, Time.deltaTime / 4);
-            Congrat.color = FADE;
+            Color color = Congrat.color;
+            color.a = Mathf.Lerp(color.a, 1, Time.deltaTime / 4);
+            Congrat.color = color;
         }
 
         if (crono > 42f)
